@@ -1,0 +1,111 @@
+using System;
+using System.Linq;
+using System.Net;
+using System.Windows.Forms;
+using System.IO;
+using GalrovioUpdate;
+
+namespace BeldeTro
+{
+    public partial class GalrovioChangeExamsDlg : Form
+    {
+        private string[] array1;
+
+        public string sMockTestFileTitle;
+        public string sMockTestFileName;
+        public GalrovioChangeExamsDlg()
+        {
+            InitializeComponent();
+            this.StartPosition = FormStartPosition.CenterScreen;
+            OnExtractExamInfo();
+            if(this.MockExamComboSel.Items.Count == 0)
+            {
+                InstallButton_Click(null, null);
+            }
+        }
+
+        private void StartButton_Click(object sender, EventArgs e)
+        {
+            if (this.MockExamComboSel.Items.Count == 0)
+            {
+                DialogResult = DialogResult.Cancel;
+            }
+            else
+            {
+                sMockTestFileName = array1[this.MockExamComboSel.SelectedIndex];
+                sMockTestFileTitle = Path.GetFileNameWithoutExtension(sMockTestFileName);
+                DialogResult = DialogResult.OK;
+            }
+            this.Close();
+        }
+
+        private void InstallButton_Click(object sender, EventArgs e)
+        {
+            Uri urladdress;
+            for (int i = 0; i < 2; i++)
+            {
+                if (i == 0)
+                {
+                    urladdress = new Uri("http://updates.example/Update/MockTest/update.6x.htm");
+                }
+                else
+                {
+                    urladdress = new Uri("http://www.mediafire.com/file/3qlo8s42gqv1zmz/update.6x.htm");
+                }
+                var webClient = new WebClient();
+                try
+                {
+                    Cursor.Current = Cursors.WaitCursor;
+                    webClient.DownloadFile(urladdress, BrinoVo.GlobalVars.sBaseDir + "Update\\update.6x.htm");
+                    Cursor.Current = Cursors.Default;
+                    Update GalrovioUpdateDlg = new Update
+                    {
+                        html = BrinoVo.GlobalVars.sBaseDir + "Update\\update.6x.htm",
+                        dest_dir = BrinoVo.GlobalVars.sBaseDir + "Update\\",
+                        base_dir = BrinoVo.GlobalVars.sInstallPath
+                    };
+                    GalrovioUpdateDlg.OnOpenHtmlFile(9);
+                    GalrovioUpdateDlg.ShowDialog(); // show dialog
+                    if (GalrovioUpdateDlg.bNewInstall)
+                    {
+                        OnExtractExamInfo();
+                    }
+                }
+                catch (WebException)
+                {
+                    if (i == 1)
+                        MessageBox.Show(this, "Unable to Connect to Server.  Please Try Latter", "Download Error",
+                            MessageBoxButtons.OK);
+                    continue;
+                }
+                break;
+            }
+            Cursor.Current = Cursors.Default;
+        }
+
+        private bool OnExtractExamInfo()
+        {
+            this.MockExamComboSel.Items.Clear();
+            array1 = Directory.GetFiles(BrinoVo.GlobalVars.sBaseDir, "*.ctl", SearchOption.AllDirectories);
+            int cntFiles = array1.Count();
+            if (cntFiles > 0)
+            {
+                string filename;
+                foreach (var filePath in array1)
+                {
+                    filename = Path.GetFileNameWithoutExtension(filePath);
+                    this.MockExamComboSel.Items.Add(filename);
+                }
+                this.MockExamComboSel.SelectedIndex = 0;
+                return true;
+            }
+            return false;
+        }
+
+        private void VideoDemoButton_Click(object sender, EventArgs e)
+        {
+            FlashPlayerForm FormFlashPlayer = new FlashPlayerForm();
+            FormFlashPlayer.ShowDialog();
+        }
+    }
+}
