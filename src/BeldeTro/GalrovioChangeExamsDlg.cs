@@ -56,13 +56,13 @@ namespace BeldeTro
                 try
                 {
                     Cursor.Current = Cursors.WaitCursor;
-                    webClient.DownloadFile(urladdress, BrinoVo.GlobalVars.sBaseDir + "Update\\update.6x.htm");
+                    webClient.DownloadFile(urladdress, YIGlobalVars.GlobalVars.sBaseDir + "Update\\update.6x.htm");
                     Cursor.Current = Cursors.Default;
                     Update GalrovioUpdateDlg = new Update
                     {
-                        html = BrinoVo.GlobalVars.sBaseDir + "Update\\update.6x.htm",
-                        dest_dir = BrinoVo.GlobalVars.sBaseDir + "Update\\",
-                        base_dir = BrinoVo.GlobalVars.sInstallPath
+                        html = YIGlobalVars.GlobalVars.sBaseDir + "Update\\update.6x.htm",
+                        dest_dir = YIGlobalVars.GlobalVars.sBaseDir + "Update\\",
+                        base_dir = YIGlobalVars.GlobalVars.sInstallPath
                     };
                     GalrovioUpdateDlg.OnOpenHtmlFile(9);
                     GalrovioUpdateDlg.ShowDialog(); // show dialog
@@ -86,7 +86,7 @@ namespace BeldeTro
         private bool OnExtractExamInfo()
         {
             this.MockExamComboSel.Items.Clear();
-            array1 = Directory.GetFiles(BrinoVo.GlobalVars.sBaseDir, "*.ctl", SearchOption.AllDirectories);
+            array1 = Directory.GetFiles(YIGlobalVars.GlobalVars.sBaseDir, "*.ctl", SearchOption.AllDirectories);
             int cntFiles = array1.Count();
             if (cntFiles > 0)
             {

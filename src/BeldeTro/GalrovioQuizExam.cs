@@ -24,17 +24,22 @@ namespace BeldeTro
         #endregion
 
         #region PUBLIC_FUNCTIONS
-        public GalrovioQuizExam()
+        public GalrovioQuizExam() : this(true)
         {
-            OnSetupList();
+        }
+
+        // bQuiz false only loads the status rows, for a caller that starts a paper of its choice
+        public GalrovioQuizExam(bool bQuiz)
+        {
+            OnSetupList(bQuiz);
         }
 
         /// <summary>
         /// Runs the whole flow from the constructor: load or seed the status rows, write them back,
-        /// then pick and run one exam. The save right after the read means a first run creates the
-        /// status file before any exam is taken.
+        /// then (for the quiz) pick and run one exam. The save right after the read means a first run
+        /// creates the status file before any exam is taken.
         /// </summary>
-        public void OnSetupList()
+        public void OnSetupList(bool bQuiz)
         {
             csQStatusArray = new List<string>();
             csQpaperArray = new List<string>();
@@ -44,7 +49,10 @@ namespace BeldeTro
             csExamMarksArray = new List<string>();
             OnReadFromFile(false);
             OnSaveToFile(false);
-            QuizExamStart();
+            // Picks the paper index in [0, iMaxTest). That index selects both the paper name and
+            // its question line, so iMaxTest must not exceed the count of either list.
+            if (bQuiz)
+                QuizExamStart(new Random(DateTime.Now.Millisecond).Next(0, YIGlobalVars.GlobalVars.iMaxTest));
         }
         #endregion
 
@@ -64,7 +72,7 @@ namespace BeldeTro
 
             // The status file name is built from the base directory and the mock test title, so
             // each mock test title keeps its own status file.
-            sQuizOutFileName = YIGlobalVars.GlobalVars.sBaseDir + "QuizTestStatus\\" + YIGlobalVars.GlobalVars.sMockTestFileTitle + ".YIQPaperMain.Txt";
+            sQuizOutFileName = YIGlobalVars.GlobalVars.sBaseDir + YIGlobalVars.GlobalVars.sTestSDir + "\\" + YIGlobalVars.GlobalVars.sMockTestFileTitle + ".YIQPaperMain.Txt";
             // With no status file yet, one row per paper is seeded: name "<exam>-1", "<exam>-2"
             // and so on, the global marks and timer, status AVAILABLE, answer status NOT-AVAILABLE
             // and zero marks. The false return tells the caller nothing was read from disk.
@@ -170,7 +178,7 @@ namespace BeldeTro
         {
             String Id;
             string sQuizInFileName;
-            sQuizInFileName = YIGlobalVars.GlobalVars.sBaseDir + "QuizTestStatus\\" + YIGlobalVars.GlobalVars.sMockTestFileTitle + ".YIQPaperMain.Txt";
+            sQuizInFileName = YIGlobalVars.GlobalVars.sBaseDir + YIGlobalVars.GlobalVars.sTestSDir + "\\" + YIGlobalVars.GlobalVars.sMockTestFileTitle + ".YIQPaperMain.Txt";
             FileStream OutFile = new FileStream(sQuizInFileName, FileMode.Create, FileAccess.Write);
             try
             {
@@ -220,10 +228,8 @@ namespace BeldeTro
             }
         }
 
-        private void QuizExamStart()
+        public void QuizExamStart(int i)
         {
-            Random csRandomValue = new Random(DateTime.Now.Millisecond);
-            int i;
             String Id;
             FileStream OutFile;
             string sQuestionLine;
@@ -231,10 +237,6 @@ namespace BeldeTro
             int lQaCatId;
             int lQaNodeId;
             int lQaMenuId;
-            
-            // Picks the paper index in [0, iMaxTest). That index selects both the paper name and
-            // its question line, so iMaxTest must not exceed the count of either list.
-            i = csRandomValue.Next(0, YIGlobalVars.GlobalVars.iMaxTest);
 
             Cursor.Current = Cursors.WaitCursor;
 
@@ -269,7 +271,7 @@ namespace BeldeTro
             GalrovioOnlineExamDlg ExamDlg = new GalrovioOnlineExamDlg();
             ExamDlg.iTestNo = i;
             ExamDlg.sQPaperInFileName = YIGlobalVars.GlobalVars.sBaseDir + @"OnLineTest\" + Id + ".YIQ";
-            ExamDlg.sQPaperOutFileName = YIGlobalVars.GlobalVars.sBaseDir + @"QuizTestStatus\" + Id + "_AN.YIQ";
+            ExamDlg.sQPaperOutFileName = YIGlobalVars.GlobalVars.sBaseDir + YIGlobalVars.GlobalVars.sTestSDir + "\\" + Id + "_AN.YIQ";
             
             DialogResult result = ExamDlg.ShowDialog();
             float fTotalMarks;
@@ -293,10 +295,11 @@ namespace BeldeTro
             // Marks that paper's answer sheet as available and persists it before the report
             // dialog opens on the answer file.
             csQAStatusArray[i] = "AVAILABLE";
+            csExamMarksArray[i] = String.Format("{0}", fTotalMarks);
 
             OnSaveToFile(false);
             GalrovioExamReportDlg AnswerDlg = new GalrovioExamReportDlg();
-            AnswerDlg.sAnswerSheetFileName = YIGlobalVars.GlobalVars.sBaseDir + @"QuizTestStatus\" + Id + "_AN.YIQ";
+            AnswerDlg.sAnswerSheetFileName = YIGlobalVars.GlobalVars.sBaseDir + YIGlobalVars.GlobalVars.sTestSDir + "\\" + Id + "_AN.YIQ";
             AnswerDlg.Show();
         }
     
@@ -314,8 +317,8 @@ namespace BeldeTro
             InBom[0] = 0xFF;
             InBom[1] = 0xFE;
             InFile.Write(InBom, 0, 2);
-            BeldeTro.SolreDex.Encryption Encrypt;
-            Encrypt = new BeldeTro.SolreDex.Encryption();
+            SolreDex.Encryption Encrypt;
+            Encrypt = new SolreDex.Encryption();
             Encrypt.EncryptDataStreamInit("ENCRYPTION_KEY_PLACEHOLDER", 5);
             Encrypt.b_BypassEncr = bEncBypass;
             sCourseTagInfo = "";
@@ -379,8 +382,8 @@ namespace BeldeTro
                 MessageBox.Show(sTreeFile, "ERROR-26:File Access Error", MessageBoxButtons.OK);
                 return;
             }
-            BeldeTro.SolreDex.Encryption Encrypt;
-            Encrypt = new BeldeTro.SolreDex.Encryption();
+            SolreDex.Encryption Encrypt;
+            Encrypt = new SolreDex.Encryption();
             Encrypt.EncryptDataStreamInit("ENCRYPTION_KEY_PLACEHOLDER", 5);
             Encrypt.b_BypassEncr = true;
 
@@ -411,8 +414,8 @@ namespace BeldeTro
         private void OnGetQTree(FileStream Infile, out int FileNumber, out long FilePtrOffset, out long PtrSize, out int bOpen, bool bUpdate)
         {
             long lQStat;
-            BeldeTro.SolreDex.Encryption Encrypt;
-            Encrypt = new BeldeTro.SolreDex.Encryption();
+            SolreDex.Encryption Encrypt;
+            Encrypt = new SolreDex.Encryption();
             Encrypt.EncryptDataStreamInit("ENCRYPTION_KEY_PLACEHOLDER", 5);
             Encrypt.b_BypassEncr = true;
             String sHeader;
@@ -442,7 +445,7 @@ namespace BeldeTro
             }
         }
 
-        private void OnWriteQHeader(FileStream Infile, long PtrSize)
+        internal static void OnWriteQHeader(FileStream Infile, long PtrSize, long lQStat = 0)
         {
             SolreDex.Encryption Encrypt;
             Encrypt = new SolreDex.Encryption();
@@ -453,16 +456,16 @@ namespace BeldeTro
             // The stored offset points past this 76-byte header itself, to where the question data
             // will start.
             MarsderBollOffset = Infile.Position + 76;
-            Id = String.Format("{0:d1} {1:d8} {2:d8} {3:d8} {4:x8}", 1, 0, MarsderBollOffset, PtrSize, 0);
+            Id = String.Format("{0:d1} {1:d8} {2:d8} {3:d8} {4:x8}", 1, 0, MarsderBollOffset, PtrSize, lQStat);
             Id += "\n";
             Encrypt.FileWriteString(Infile, Id);
         }
         private void OnWriteOnLineQuestionAndAnswer(int FileNumber, long FilePtrOffset, long PtrSize, int NodeId, int MenuId, FileStream QPaperFile, byte QPaperWriteOps, bool bBypassOutputQEncr)
         {
-            BeldeTro.SolreDex.Encryption EncrIn;
-            BeldeTro.SolreDex.Encryption EncrOut;
-            EncrIn = new BeldeTro.SolreDex.Encryption();
-            EncrOut = new BeldeTro.SolreDex.Encryption();
+            SolreDex.Encryption EncrIn;
+            SolreDex.Encryption EncrOut;
+            EncrIn = new SolreDex.Encryption();
+            EncrOut = new SolreDex.Encryption();
             EncrIn.b_BypassEncr = true;
             EncrIn.EncryptDataStreamInit("ENCRYPTION_KEY_PLACEHOLDER", 5);
             EncrOut.b_BypassEncr = bBypassOutputQEncr;
@@ -514,9 +517,9 @@ namespace BeldeTro
 
         private int OnQBaseHeaderParserSize(FileStream QBaseFile)
         {
-            BeldeTro.SolreDex.Encryption Encrypt;
+            SolreDex.Encryption Encrypt;
 
-            Encrypt = new BeldeTro.SolreDex.Encryption();
+            Encrypt = new SolreDex.Encryption();
             Encrypt.b_BypassEncr = true;
             Encrypt.EncryptDataStreamInit("ENCRYPTION_KEY_PLACEHOLDER", 5);
 
@@ -525,8 +528,8 @@ namespace BeldeTro
             // Skips the two-byte byte order mark, the common header and a further 128 bytes so the
             // stream stands at the first tree entry for OnGetQTree.
             QBaseFile.Read(buffer, 0, 2);
-            BeldeTro.YICommonLib.CommonLib Comn;
-            Comn = new BeldeTro.YICommonLib.CommonLib();
+            YICommonLib.CommonLib Comn;
+            Comn = new YICommonLib.CommonLib();
             Comn.OnYIFileMainHeaderParser(QBaseFile, false, true, false, false, false);
 
             buffer = Encrypt.FileRead(QBaseFile, 128);
