@@ -127,7 +127,7 @@ namespace BeldeTro
             encry.b_BypassEncr = false;
             byte[] convertedByteArray = FileOperation.GetBytes(sPaperListXml);
             encry.UniCodeEncryptDataStream(convertedByteArray, sPaperListXml.Length * 2);
-            char[] DataArray = Encoding.Unicode.GetChars(convertedByteArray, 0, sPaperListXml.Length);
+            char[] DataArray = Encoding.Unicode.GetChars(convertedByteArray, 0, sPaperListXml.Length * 2);
             string sResult = new string(DataArray);
 
             sResult = sResult.Replace('\0', ' ');
