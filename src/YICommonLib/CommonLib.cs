@@ -184,6 +184,8 @@ namespace YICommonLib
             if ( ! System.IO.File.Exists(csLicFile) )
                 return 0;
 
+            try
+            {
             using ( FileStream InFile = new FileStream(csLicFile, FileMode.Open, FileAccess.Read))
             {
                 objYIEncrypt.EncryptDataStreamInit("ENCRYPTION_KEY_PLACEHOLDER",5);                    
@@ -371,7 +373,12 @@ namespace YICommonLib
 
                 return 0;   
             }
-           
+            }
+            catch ( Exception e ) when ( e is FormatException || e is OverflowException || e is IndexOutOfRangeException )
+            {
+                // Fields that are not a licence's: no licence
+                return 0;
+            }
         }
 
         // A field length read from a header must be non-negative and fit in the rest of the stream
