@@ -130,10 +130,15 @@ namespace BeldeTro
 
         private void SubmitButton_Click(object sender, EventArgs e)
         {
-            ExamTimer.Stop();
             OnSubmit();
             DialogResult = DialogResult.OK;
             Close();
+        }
+
+        // Submitted or not, the time stops with the window
+        private void GalrovioOnlineExamDlg_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            ExamTimer.Stop();
         }
 
         /// <summary>
@@ -251,6 +256,7 @@ namespace BeldeTro
             this.Controls.Add(this.SubmitButton);
             this.Text = "Galrovio Online Examination";
             this.Load += new System.EventHandler(this.GalrovioOnlineExamDlg_Load);
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.GalrovioOnlineExamDlg_FormClosed);
             this.ResumeLayout(false);
         }
 

@@ -81,6 +81,22 @@ namespace MitaNo.Tests
             Assert.False(File.Exists(GlobalVars.sBaseDir + "QuizTestStatus\\SampleExam-1_AN.YIQ"));
         }
 
+        [Fact]
+        public void Quiz_TimeRunningOutSubmitsTheExam()
+        {
+            Assert.True(TestExam.Select(TestExam.Install()));
+            GlobalVars.sTestSDir = "QuizTestStatus";
+            GlobalVars.iMaxTest = 1;
+            GlobalVars.lGlobalExamTimer = 0;
+
+            TestExam.Drive(() => new GalrovioQuizExam(), null);
+            TestExam.CloseReports();
+
+            GalrovioQuizExam pRows = new GalrovioQuizExam(false);
+            Assert.Equal("AVAILABLE", pRows.csQAStatusArray[0]);
+            Assert.Equal("0", pRows.csExamMarksArray[0]);
+        }
+
         [Theory]
         [InlineData(0, 1, 1, 1, 0, 2f)]      // right
         [InlineData(1, 3, 2, 2, 0, -0.5f)]   // wrong
