@@ -26,7 +26,7 @@ namespace BeldeTro
 
         private void StartButton_Click(object sender, EventArgs e)
         {
-            if (this.MockExamComboSel.Items.Count == 0)
+            if (this.MockExamComboSel.SelectedIndex < 0)
             {
                 DialogResult = DialogResult.Cancel;
             }
@@ -70,6 +70,7 @@ namespace BeldeTro
                     {
                         OnExtractExamInfo();
                     }
+                    GalrovioUpdateDlg.Dispose();
                 }
                 catch (WebException)
                 {
@@ -77,6 +78,10 @@ namespace BeldeTro
                         MessageBox.Show(this, "Unable to Connect to Server.  Please Try Latter", "Download Error",
                             MessageBoxButtons.OK);
                     continue;
+                }
+                finally
+                {
+                    webClient.Dispose();
                 }
                 break;
             }
@@ -106,6 +111,7 @@ namespace BeldeTro
         {
             FlashPlayerForm FormFlashPlayer = new FlashPlayerForm();
             FormFlashPlayer.ShowDialog();
+            FormFlashPlayer.Dispose();
         }
     }
 }

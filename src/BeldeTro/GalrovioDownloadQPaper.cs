@@ -90,10 +90,10 @@ namespace BeldeTro
             // 
             // QPaperList
             // 
-            this.QPaperList.Columns.Add("Question Paper", 140);
+            this.QPaperList.Columns.Add("Question Paper", 110);
             this.QPaperList.Columns.Add("Total Marks", 80);
             this.QPaperList.Columns.Add("Duration", 70);
-            this.QPaperList.Columns.Add("Status", 90);
+            this.QPaperList.Columns.Add("Status", 120);
             this.QPaperList.Columns.Add("Answer Status", 100);
             this.QPaperList.Columns.Add("Marks", 60);
             this.QPaperList.FullRowSelect = true;

@@ -197,6 +197,8 @@ namespace BeldeTro
                 FileStream pReader = new FileStream(sFileName, FileMode.Open, FileAccess.Read);
                 try
                 {
+                    // A string of the file is never longer than the file itself
+                    mOutputBytes = new byte[Math.Max(8192, pReader.Length)];
 
                     pReader.Read(mOutputBytes, 0, 4);
                     int FileFormatId = BitConverter.ToInt32(mOutputBytes, 0);//Convert From Byte Array to Int or String
@@ -283,6 +285,7 @@ namespace BeldeTro
             catch (FileNotFoundException e)
             {
                 Console.WriteLine(e.Message);
+                return true;
             }
             return false;
         }
@@ -291,6 +294,7 @@ namespace BeldeTro
         {
             FlashPlayerForm pFPlayer = new FlashPlayerForm();
             pFPlayer.ShowDialog();
+            pFPlayer.Dispose();
         }
 
         private void BuyNowButton_Click(object sender, EventArgs e)

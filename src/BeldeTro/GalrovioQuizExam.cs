@@ -292,8 +292,9 @@ namespace BeldeTro
             string sDateTime;
             sDateTime = String.Format("{0:d}-{1:d}-{2:d} {3:d}:{4:d}:{5:d}", iDay, iMonth, iYear, iHour, iMinutes, iSeconds);
             
-            // Marks that paper's answer sheet as available and persists it before the report
-            // dialog opens on the answer file.
+            // Records when the paper was taken and its marks, marks its answer sheet as available
+            // and persists them before the report dialog opens on the answer file.
+            csQStatusArray[i] = sDateTime;
             csQAStatusArray[i] = "AVAILABLE";
             csExamMarksArray[i] = String.Format("{0}", fTotalMarks);
 
@@ -376,12 +377,12 @@ namespace BeldeTro
             string sTreeFile;
             sDBPath = String.Format("{0}\\{1:x4}{2:x4}", YIGlobalVars.GlobalVars.sProjDir, NodeId, MenuId);
             sTreeFile = String.Format("{0}\\{1:x4}", sDBPath, 0);
-            var InFile = new FileStream(sTreeFile, FileMode.Open, FileAccess.ReadWrite);
-            if (null == InFile)
+            if (!File.Exists(sTreeFile))
             {
                 MessageBox.Show(sTreeFile, "ERROR-26:File Access Error", MessageBoxButtons.OK);
                 return;
             }
+            var InFile = new FileStream(sTreeFile, FileMode.Open, FileAccess.ReadWrite);
             SolreDex.Encryption Encrypt;
             Encrypt = new SolreDex.Encryption();
             Encrypt.EncryptDataStreamInit("ENCRYPTION_KEY_PLACEHOLDER", 5);

@@ -108,6 +108,10 @@ namespace ElriVo
            {
                System.Console.WriteLine(Err.Message);
            }
+           catch (System.IO.DirectoryNotFoundException Err)
+           {
+               System.Console.WriteLine(Err.Message);
+           }
 
            return(OutArr);
        }
@@ -225,7 +229,7 @@ namespace ElriVo
        static public bool IsPathRooted(string path)
        {
            string root = Path.GetPathRoot(path);
-           return !string.IsNullOrEmpty(path) && path.StartsWith(root);
+           return !string.IsNullOrEmpty(path) && root.Length > 0 && path.StartsWith(root);
        }
 
        static public bool IsRoot(string path)
@@ -296,8 +300,8 @@ namespace ElriVo
        }
 
        /// <summary>
-       /// Empty or null parts are skipped. Runs of backslashes collapse to one, so { "C:\", "a" }
-       /// gives "C:\a".
+       /// Empty or null parts are skipped. Runs of backslashes after the first character collapse
+       /// to one, so { "C:\", "a" } gives "C:\a" and a network path keeps its leading "\\".
        /// </summary>
        static public string Combine(string[] array)
        {
@@ -325,8 +329,8 @@ namespace ElriVo
                }
            }
 
-           // Replace multiple backslashes(\\) in result with single backslash(\)
-           return System.Text.RegularExpressions.Regex.Replace(result, @"\\{2,}", @"\");
+           // Replace multiple backslashes(\\) in result with single backslash(\), but a leading one
+           return System.Text.RegularExpressions.Regex.Replace(result, @"(?<!^)\\{2,}", @"\");
        }
 
        /// <summary>
@@ -356,9 +360,10 @@ namespace ElriVo
        {
            try
            {
-               System.IO.StreamWriter sw = new System.IO.StreamWriter(fileName);
-               sw.Write(contents);
-               sw.Close();
+               using (System.IO.StreamWriter sw = new System.IO.StreamWriter(fileName))
+               {
+                   sw.Write(contents);
+               }
            }
            catch (Exception)
            {

@@ -120,11 +120,12 @@ namespace YICommonLib
                 sLocalString = "";
 
                 GlobalVars.ChapterNameCollection = new List<string>();
+                string sChapterBuf = Encoding.Unicode.GetString(aChapterBuf);
 
                 for ( int li=0;li < iChapterNameLen;li++)
                 {
-                    if ( aChapterBuf[li] != Convert.ToByte('$') )
-                        sLocalString += aChapterBuf[li];
+                    if ( sChapterBuf[li] != '$' )
+                        sLocalString += sChapterBuf[li];
                     else 
                     {
                         GlobalVars.ChapterNameCollection.Add( sLocalString );
@@ -510,7 +511,11 @@ namespace YICommonLib
             string GetInfoS;
 
             int i = csSearchString.IndexOf(csFindString, 0);
+            if (i < 0)
+                return "";
             int j = csSearchString.IndexOf("&", i);
+            if (j < 0)
+                j = csSearchString.Length;
 
             i += csFindString.Length;
             GetInfoS = csSearchString.Substring(i, j - i);

@@ -240,6 +240,7 @@ namespace YIGenericQBankHandler
             {
                 if (pNode.pQTree == null)
                 {
+                    NodeNumber = i;
                     break;
                 }
                 pNode = pNode.pQTree;
@@ -587,8 +588,8 @@ namespace YIGenericQBankHandler
 
                //Calculate File Pointer offset and write file
                m_pClicked.FilePtrOffset = OutFile.Length;
-               // Stores a character count. FileWriteString writes two bytes for each character.
-               m_pClicked.PtrSize = Instring.Length;
+               // Stores a byte count: FileWriteString writes two bytes for each character.
+               m_pClicked.PtrSize = Instring.Length * 2;
 
                FileOperation.FileWriteString(OutFile, Instring);
 
@@ -643,7 +644,7 @@ namespace YIGenericQBankHandler
                                  YIGlobalVars.GlobalVars.sMacAddress.Length,
                                  YIGlobalVars.GlobalVars.sUserName.Length
                );
-            sTmp += YIGlobalVars.GlobalVars.sChapterName;
+            sTmp += YIGlobalVars.GlobalVars.sCompanyName;
             sTmp += " ";
             sTmp += YIGlobalVars.GlobalVars.sSoftwareName;
             sTmp += " ";
@@ -705,7 +706,7 @@ namespace YIGenericQBankHandler
             String[] TmpArr;
 
             //Extract the Node ID, Menu ID, Question Total Count, Total Marks,
-            sTmp1 = sTmp.Replace('\0', ' ');
+            sTmp1 = sTmp.Replace('\0', ' ').Replace('\n', ' ');
             TmpArr = sTmp1.Split(' ');
 
             ExtractNodeId = Convert.ToInt32(TmpArr[0]);

@@ -396,7 +396,7 @@ namespace YIPerfMatrixLib
                 }
             }
         }
-        private void OnGetCummPerfStat(int iCummExamQ, float fCummExamMarks, float fCummCorrectMarks, float fCummUnAttemptedMarks)
+        private void OnGetCummPerfStat(out int iCummExamQ, out float fCummExamMarks, out float fCummCorrectMarks, out float fCummUnAttemptedMarks)
         {
             int i, iOne;
             string sTotalExamQ, sTotalExamMarks, sTotalStudentAMarks, sTotalStudentUMarks;

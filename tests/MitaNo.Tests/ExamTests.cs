@@ -33,7 +33,23 @@ namespace MitaNo.Tests
         }
 
         [Fact]
-        public void ExamFile_OfAnotherFormatIsRefused()
+        public void ExamFile_WithAPaperLineLongerThan4096CharactersIsRead()
+        {
+            GalrovioMainForm pMainForm = TestExam.Install();
+            string sLine = "1,1,11 1,1,12 2,1,11 2,1,12 ";
+            using (FileStream pFile = new FileStream(GlobalVars.sInstallPath + "/DataBase/DefaultUser/SampleExam/SampleExam.ctl", FileMode.Open))
+            {
+                // The last paper line is at the end of the file
+                pFile.Seek(-(4 + sLine.Length * 2), SeekOrigin.End);
+                pFile.Write(System.BitConverter.GetBytes(5000), 0, 4);
+                ElriVo.FileOperation.FileWriteString(pFile, sLine.PadRight(5000));
+            }
+            Assert.True(TestExam.Select(pMainForm));
+            Assert.Equal(sLine.PadRight(5000), GlobalVars.sMockTestPapersArray[5]);
+        }
+
+        [Fact]
+        public void ExamFile_OfAnotherFormatOrGoneIsRefused()
         {
             GalrovioMainForm pMainForm = TestExam.Install();
             string sCtlFile = GlobalVars.sInstallPath + "/DataBase/DefaultUser/SampleExam/SampleExam.ctl";
@@ -41,6 +57,27 @@ namespace MitaNo.Tests
             aFile[0] = 0x02;
             File.WriteAllBytes(sCtlFile, aFile);
             Assert.False(TestExam.Select(pMainForm));
+
+            // Removed after the selection listed it
+            bool bResult = true;
+            TestExam.Drive(() => bResult = pMainForm.OnExtractExamInfo(), null, () => File.Delete(sCtlFile));
+            Assert.False(bResult);
+        }
+
+        [Fact]
+        public void ExamSelection_ATypedNameThatIsNoExamStartsNothing()
+        {
+            TestExam.Install();
+            using (GalrovioChangeExamsDlg pSelection = new GalrovioChangeExamsDlg())
+            {
+                pSelection.Show();
+                // What typing a name that is not in the list leaves
+                ComboBox pCombo = pSelection.Controls.OfType<ComboBox>().Single();
+                pCombo.SelectedIndex = -1;
+                pCombo.Text = "Other";
+                TestExam.Click(pSelection, "Start");
+                Assert.Equal(DialogResult.Cancel, pSelection.DialogResult);
+            }
         }
 
         [Fact]
@@ -62,6 +99,7 @@ namespace MitaNo.Tests
 
             GalrovioQuizExam pRows = new GalrovioQuizExam(false);
             Assert.Equal("AVAILABLE", pRows.csQAStatusArray[0]);
+            Assert.Matches(@"^\d+-\d+-\d{4} \d+:\d+:\d+$", pRows.csQStatusArray[0]);  // when it was taken
             Assert.Equal("4.5", pRows.csExamMarksArray[0]);
             Assert.True(File.Exists(GlobalVars.sBaseDir + "QuizTestStatus\\SampleExam-1_AN.YIQ"));
             Assert.True(File.Exists(GlobalVars.sBaseDir + "QuizTestStatus\\SampleExam.YIPerformanceMatrix.Txt"));

@@ -31,12 +31,16 @@ namespace MitaNo.Tests
         {
             string sFile = Path.Combine(TestExam.NewFolder(), "header");
             GlobalVars.sSoftwareSignature = new string('S', 300);
+            string[] sChapters = { "General Knowledge", "Arithmetic" };
+            GlobalVars.ChapterNameCollection = sChapters.ToList();
             using (FileStream pFile = new FileStream(sFile, FileMode.Create, FileAccess.ReadWrite))
             {
-                new CommonLib().OnWriteFileHeader(pFile, false, false);
+                new CommonLib().OnWriteFileHeader(pFile, false, true);
                 FileOperation.FileWriteString(pFile, "NEXT");
                 pFile.Position = 2;
-                Assert.True(new CommonLib().OnYIFileMainHeaderParser(pFile, true, false, false, false, false));
+                GlobalVars.ChapterNameCollection = null;
+                Assert.True(new CommonLib().OnYIFileMainHeaderParser(pFile, true, false, false, false, true));
+                Assert.Equal(sChapters, GlobalVars.ChapterNameCollection);
                 byte[] aNext = new byte[8];
                 pFile.Read(aNext, 0, 8);
                 Assert.Equal("NEXT", FileOperation.GetString(aNext));
@@ -55,6 +59,14 @@ namespace MitaNo.Tests
                 Assert.Equal(0, GlobalVars.iSoftwareMode);
             }
             GlobalVars.sSoftwareSignature = "";
+        }
+
+        [Fact]
+        public void FileOperation_RelativePathIsNotRooted_AndAMissingFolderReadsAsZeros()
+        {
+            Assert.False(FileOperation.IsPathRooted("DataBase" + FileOperation.PathSeparator + "DefaultUser"));
+            Assert.True(FileOperation.IsPathRooted(Path.GetTempPath()));
+            Assert.Equal(new byte[4], FileOperation.GetByteFromFile(Path.Combine(TestExam.NewFolder(), "Gone", "File"), 0, 4));
         }
 
         [Fact]

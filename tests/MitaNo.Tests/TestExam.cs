@@ -43,8 +43,8 @@ namespace MitaNo.Tests
 
         // Runs pAction while answering each modal window it opens: Start in the exam selection, the
         // options iOptions (1-4, 0 = none) then Submit in an exam (or closes it where iOptions is
-        // null), OK to a message
-        public static void Drive(Action pAction, int[] iOptions)
+        // null), OK to a message; pSelecting runs in the exam selection before Start
+        public static void Drive(Action pAction, int[] iOptions, Action pSelecting = null)
         {
             using (Timer pTimer = new Timer())
             {
@@ -55,7 +55,10 @@ namespace MitaNo.Tests
                     {
                         GalrovioOnlineExamDlg pExam = pForm as GalrovioOnlineExamDlg;
                         if (pForm is GalrovioChangeExamsDlg)
+                        {
+                            pSelecting?.Invoke();
                             Click(pForm, "Start");
+                        }
                         else if (pExam != null && iOptions != null)
                         {
                             CQTreeNode pNode = pExam.pQHandler.JumpToNode(1);
@@ -75,7 +78,7 @@ namespace MitaNo.Tests
             }
         }
 
-        private static void Click(Form pForm, string sText)
+        public static void Click(Form pForm, string sText)
         {
             pForm.Controls.OfType<Button>().First(b => b.Text == sText).PerformClick();
         }
