@@ -37,7 +37,7 @@ namespace GalrovioUpdate
             List<string> sLines = new List<string>();
             foreach (string sLine in File.ReadAllLines(sHtmlFile))
             {
-                if (sLine.Contains("ProductId=") && pCommonLib.OnGetInfo(sLine, "ProductId=") == iProductId.ToString())
+                if (pCommonLib.OnGetInfo(sLine, "ProductId=") == iProductId.ToString())
                     sLines.Add(sLine);
             }
             return sLines;
@@ -58,7 +58,8 @@ namespace GalrovioUpdate
         {
             string sUrl = new CommonLib().OnGetInfo(sLineArray[iLine], "Url=");
             string sPackage = dest_dir + Path.GetFileName(new Uri(sUrl).LocalPath);
-            new WebClient().DownloadFile(sUrl, sPackage);
+            using (WebClient pClient = new WebClient())
+                pClient.DownloadFile(sUrl, sPackage);
             using (ZipArchive pArchive = ZipFile.OpenRead(sPackage))
             {
                 foreach (ZipArchiveEntry pEntry in pArchive.Entries)

@@ -83,9 +83,7 @@ namespace MitaNo.Tests
         [Fact]
         public void Quiz_TakesAPaperMarksItAndShowsTheAnswerSheet()
         {
-            Assert.True(TestExam.Select(TestExam.Install()));
-            GlobalVars.sTestSDir = "QuizTestStatus";
-            GlobalVars.iMaxTest = 1;    // the random pick falls on the first paper
+            TestExam.SelectForQuiz();
 
             // First paper: correct options 1, 2 (General Knowledge) and 2, 3 (Arithmetic)
             TestExam.Drive(() => new GalrovioQuizExam(), new[] { 1, 3, 2, 0 });
@@ -108,9 +106,7 @@ namespace MitaNo.Tests
         [Fact]
         public void Quiz_ClosedWithoutSubmitSavesNothing()
         {
-            Assert.True(TestExam.Select(TestExam.Install()));
-            GlobalVars.sTestSDir = "QuizTestStatus";
-            GlobalVars.iMaxTest = 1;
+            TestExam.SelectForQuiz();
 
             TestExam.Drive(() => new GalrovioQuizExam(), null);
 
@@ -122,9 +118,7 @@ namespace MitaNo.Tests
         [Fact]
         public void Quiz_TimeRunningOutSubmitsTheExam()
         {
-            Assert.True(TestExam.Select(TestExam.Install()));
-            GlobalVars.sTestSDir = "QuizTestStatus";
-            GlobalVars.iMaxTest = 1;
+            TestExam.SelectForQuiz();
             GlobalVars.lGlobalExamTimer = 0;
 
             TestExam.Drive(() => new GalrovioQuizExam(), null);

@@ -41,6 +41,14 @@ namespace MitaNo.Tests
             return bResult;
         }
 
+        // Selects the sample exam for the Quiz button; the random pick falls on the first paper
+        public static void SelectForQuiz()
+        {
+            Assert.True(Select(Install()));
+            GlobalVars.sTestSDir = "QuizTestStatus";
+            GlobalVars.iMaxTest = 1;
+        }
+
         // Runs pAction while answering each modal window it opens: Start in the exam selection, the
         // options iOptions (1-4, 0 = none) then Submit in an exam (or closes it where iOptions is
         // null), OK to a message; pSelecting runs in the exam selection before Start
