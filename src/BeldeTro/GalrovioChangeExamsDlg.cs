@@ -9,7 +9,7 @@ namespace BeldeTro
 {
     public partial class GalrovioChangeExamsDlg : Form
     {
-        private string[] array1;
+        private string[] sMockTestFileArray;
 
         public string sMockTestFileTitle;
         public string sMockTestFileName;
@@ -32,7 +32,7 @@ namespace BeldeTro
             }
             else
             {
-                sMockTestFileName = array1[this.MockExamComboSel.SelectedIndex];
+                sMockTestFileName = sMockTestFileArray[this.MockExamComboSel.SelectedIndex];
                 sMockTestFileTitle = Path.GetFileNameWithoutExtension(sMockTestFileName);
                 DialogResult = DialogResult.OK;
             }
@@ -91,12 +91,12 @@ namespace BeldeTro
         private bool OnExtractExamInfo()
         {
             this.MockExamComboSel.Items.Clear();
-            array1 = Directory.GetFiles(YIGlobalVars.GlobalVars.sBaseDir, "*.ctl", SearchOption.AllDirectories);
-            int cntFiles = array1.Count();
+            sMockTestFileArray = Directory.GetFiles(YIGlobalVars.GlobalVars.sBaseDir, "*.ctl", SearchOption.AllDirectories);
+            int cntFiles = sMockTestFileArray.Count();
             if (cntFiles > 0)
             {
                 string filename;
-                foreach (var filePath in array1)
+                foreach (var filePath in sMockTestFileArray)
                 {
                     filename = Path.GetFileNameWithoutExtension(filePath);
                     this.MockExamComboSel.Items.Add(filename);

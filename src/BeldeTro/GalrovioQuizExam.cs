@@ -60,7 +60,7 @@ namespace BeldeTro
 
         private bool OnReadFromFile(bool bEncBypass)
         {
-            string sQuizOutFileName;
+            string sQuizInFileName;
             String Id1;
             String Id2;
             String Id3;
@@ -72,11 +72,11 @@ namespace BeldeTro
 
             // The status file name is built from the base directory and the mock test title, so
             // each mock test title keeps its own status file.
-            sQuizOutFileName = YIGlobalVars.GlobalVars.sBaseDir + YIGlobalVars.GlobalVars.sTestSDir + "\\" + YIGlobalVars.GlobalVars.sMockTestFileTitle + ".YIQPaperMain.Txt";
+            sQuizInFileName = YIGlobalVars.GlobalVars.sBaseDir + YIGlobalVars.GlobalVars.sTestSDir + "\\" + YIGlobalVars.GlobalVars.sMockTestFileTitle + ".YIQPaperMain.Txt";
             // With no status file yet, one row per paper is seeded: name "<exam>-1", "<exam>-2"
             // and so on, the global marks and timer, status AVAILABLE, answer status NOT-AVAILABLE
             // and zero marks. The false return tells the caller nothing was read from disk.
-            if (!File.Exists(sQuizOutFileName))
+            if (!File.Exists(sQuizInFileName))
              {
                  int j;
                 for (j = 0; j < YIGlobalVars.GlobalVars.lGlobalTotalQPaper; j++)
@@ -94,7 +94,7 @@ namespace BeldeTro
                 }
                 return false;
             }
-            using (FileStream InFile = new FileStream(sQuizOutFileName, FileMode.Open, FileAccess.Read))
+            using (FileStream InFile = new FileStream(sQuizInFileName, FileMode.Open, FileAccess.Read))
             {
                 SolreDex.Encryption Encrypt;
                 int i;
@@ -177,9 +177,9 @@ namespace BeldeTro
         private void OnSaveToFile(bool bEncBypass)
         {
             String Id;
-            string sQuizInFileName;
-            sQuizInFileName = YIGlobalVars.GlobalVars.sBaseDir + YIGlobalVars.GlobalVars.sTestSDir + "\\" + YIGlobalVars.GlobalVars.sMockTestFileTitle + ".YIQPaperMain.Txt";
-            FileStream OutFile = new FileStream(sQuizInFileName, FileMode.Create, FileAccess.Write);
+            string sQuizOutFileName;
+            sQuizOutFileName = YIGlobalVars.GlobalVars.sBaseDir + YIGlobalVars.GlobalVars.sTestSDir + "\\" + YIGlobalVars.GlobalVars.sMockTestFileTitle + ".YIQPaperMain.Txt";
+            FileStream OutFile = new FileStream(sQuizOutFileName, FileMode.Create, FileAccess.Write);
             try
             {
                 SolreDex.Encryption Encrypt;
@@ -310,14 +310,14 @@ namespace BeldeTro
         /// strings themselves, and then a second line with node, menu, question count and a fixed
         /// 60.
         /// </summary>
-        private void OnSetQBaseHeader(FileStream InFile, int NodeId, int MenuId, int ExamTime, int QTotalCnt, bool bEncBypass, bool bAddChapterName)
+        private void OnSetQBaseHeader(FileStream OutFile, int NodeId, int MenuId, int ExamTime, int QTotalCnt, bool bEncBypass, bool bAddChapterName)
         {
             string Id;
             string sCourseTagInfo;
             byte[] InBom = new byte[2];
             InBom[0] = 0xFF;
             InBom[1] = 0xFE;
-            InFile.Write(InBom, 0, 2);
+            OutFile.Write(InBom, 0, 2);
             SolreDex.Encryption Encrypt;
             Encrypt = new SolreDex.Encryption();
             Encrypt.EncryptDataStreamInit("ENCRYPTION_KEY_PLACEHOLDER", 5);
@@ -360,10 +360,10 @@ namespace BeldeTro
             Id += ("\n");
             Id += (YIGlobalVars.GlobalVars.sSubjectName);
             Id += "\n";
-            Encrypt.FileWriteString(InFile, Id);
+            Encrypt.FileWriteString(OutFile, Id);
             Id = String.Format("{0:d4} {1:d4} {2:d8} {3:d8} {4:d8} {5:d8} {6:d8} {7:d8}", NodeId, MenuId, QTotalCnt, 60, 0, 0, 0, 0);
             Id += "\n";
-            Encrypt.FileWriteString(InFile, Id);
+            Encrypt.FileWriteString(OutFile, Id);
         }
 
         /// <summary>
@@ -446,20 +446,20 @@ namespace BeldeTro
             }
         }
 
-        internal static void OnWriteQHeader(FileStream Infile, long PtrSize, long lQStat = 0)
+        internal static void OnWriteQHeader(FileStream OutFile, long PtrSize, long lQStat = 0)
         {
             SolreDex.Encryption Encrypt;
             Encrypt = new SolreDex.Encryption();
             Encrypt.b_BypassEncr = false;
             Encrypt.EncryptDataStreamInit("ENCRYPTION_KEY_PLACEHOLDER", 5);
             String Id;
-            long MarsderBollOffset;
+            long FilePtrOffset;
             // The stored offset points past this 76-byte header itself, to where the question data
             // will start.
-            MarsderBollOffset = Infile.Position + 76;
-            Id = String.Format("{0:d1} {1:d8} {2:d8} {3:d8} {4:x8}", 1, 0, MarsderBollOffset, PtrSize, lQStat);
+            FilePtrOffset = OutFile.Position + 76;
+            Id = String.Format("{0:d1} {1:d8} {2:d8} {3:d8} {4:x8}", 1, 0, FilePtrOffset, PtrSize, lQStat);
             Id += "\n";
-            Encrypt.FileWriteString(Infile, Id);
+            Encrypt.FileWriteString(OutFile, Id);
         }
         private void OnWriteOnLineQuestionAndAnswer(int FileNumber, long FilePtrOffset, long PtrSize, int NodeId, int MenuId, FileStream QPaperFile, byte QPaperWriteOps, bool bBypassOutputQEncr)
         {

@@ -120,19 +120,19 @@ namespace ElriVo
        /// Writes two bytes per character. It matches the (length + 1) * 2 sizing used when reading,
        /// minus the terminator.
        /// </summary>
-       static public void FileWriteString(FileStream Infile, String sText)
+       static public void FileWriteString(FileStream OutFile, String sText)
        {
            Byte[] bt = GetBytes(sText);
            int iSize = sText.Length * 2;
-           Infile.Write(bt, 0, iSize);
+           OutFile.Write(bt, 0, iSize);
        }
 
-       static public void FileWriteASCIIString(FileStream Infile, String sText)
+       static public void FileWriteASCIIString(FileStream OutFile, String sText)
        {
            // One byte per character. Characters outside ASCII become '?'.
            Byte[] bt = System.Text.Encoding.ASCII.GetBytes(sText);
            int iSize = sText.Length;
-           Infile.Write(bt, 0, iSize);
+           OutFile.Write(bt, 0, iSize);
        }
 
        /////////////////////////////////////////////////////////////////////////////

@@ -108,19 +108,19 @@ namespace SolreDex
             return s;
         }
 
-        public void FileWrite(FileStream Infile, byte[] lpBuf, int nCount)
+        public void FileWrite(FileStream OutFile, byte[] lpBuf, int nCount)
         {
             EncryptDataStream(lpBuf, nCount);
-            Infile.Write(lpBuf, 0, nCount);
+            OutFile.Write(lpBuf, 0, nCount);
         }
 
-        public void FileWriteString(FileStream Infile, string sText)
+        public void FileWriteString(FileStream OutFile, string sText)
         {
             
             byte[] lpbu = FileOperation.GetBytes(sText);
             int sz = sText.Length * 2;
             EncryptDataStream(lpbu, sz);
-            Infile.Write(lpbu, 0, sz);
+            OutFile.Write(lpbu, 0, sz);
         }
         public void EncryptHexString(byte[] s, int len)
         {

@@ -522,7 +522,7 @@ namespace YICommonLib
             return GetInfoS;
         }
 
-        public void OnWriteFileHeader( FileStream Infile , bool bEncBypass , bool bAddChapterName )
+        public void OnWriteFileHeader( FileStream OutFile , bool bEncBypass , bool bAddChapterName )
         {
             Encryption objYIEncrypt = new Encryption();
             objYIEncrypt.EncryptDataStreamInit("ENCRYPTION_KEY_PLACEHOLDER", 5);
@@ -536,7 +536,7 @@ namespace YICommonLib
             ptemp[1] = 0xFE ;
 
             // Write Unicode Charcter Set
-            Infile.Write(ptemp,0,2);
+            OutFile.Write(ptemp,0,2);
 
             sChapterName = "";
 
@@ -574,7 +574,7 @@ namespace YICommonLib
             sIPString   += GlobalVars.sUserName;
             sIPString   += '\n';
  
-            objYIEncrypt.FileWriteString( Infile , sIPString );
+            objYIEncrypt.FileWriteString( OutFile , sIPString );
         
         }
 
@@ -641,9 +641,9 @@ namespace YICommonLib
                 if (ArrayHdrValSrt1.Length < 4)
                     return 0;
 
-                int iClosestLanId = int.Parse(ArrayHdrValSrt1[3]);
+                int iLanguageId = int.Parse(ArrayHdrValSrt1[3]);
 
-                return iClosestLanId;
+                return iLanguageId;
             }
         }
 

@@ -325,7 +325,7 @@ namespace YIGenericQBankHandler
             }
             else
             {
-                using (FileStream OutFile = new FileStream(ExamPath, FileMode.Open, FileAccess.Read))
+                using (FileStream InFile = new FileStream(ExamPath, FileMode.Open, FileAccess.Read))
                 {
                     //Initialize the Encryption Stream
                     m_decr.EncryptDataStreamInit("ENCRYPTION_KEY_PLACEHOLDER", 5);
@@ -334,7 +334,7 @@ namespace YIGenericQBankHandler
                     //Get the Base File Header
                     long ExtractQTotalCnt, ExtractNodeId, ExtractMenuId, ExtractTMarks;
                     //Parse the Base File Header
-                    OnQBaseHeaderParser(OutFile, out ExtractQTotalCnt, out ExtractNodeId, out ExtractMenuId, out ExtractTMarks, NodeId, MenuId, false, true);
+                    OnQBaseHeaderParser(InFile, out ExtractQTotalCnt, out ExtractNodeId, out ExtractMenuId, out ExtractTMarks, NodeId, MenuId, false, true);
 
                     //Generate the Initial Nodes
                     for (int i = 0; i < ExtractQTotalCnt; i++)
@@ -350,7 +350,7 @@ namespace YIGenericQBankHandler
                     {
                         for (int i = 0; i < ExtractQTotalCnt; i++)
                         {
-                            OnGetQTree(OutFile, true);
+                            OnGetQTree(InFile, true);
                         }
                     }
                     else
@@ -366,7 +366,7 @@ namespace YIGenericQBankHandler
                     }
 
                     //Close the Base File
-                    OutFile.Close();
+                    InFile.Close();
                 }
             }
             //Get the Valid Node File Number
@@ -411,7 +411,7 @@ namespace YIGenericQBankHandler
             }
             else
             {
-                using (FileStream OutFile = new FileStream(FileName, FileMode.Open, FileAccess.Read))
+                using (FileStream InFile = new FileStream(FileName, FileMode.Open, FileAccess.Read))
                 {
 
                     //Initialize the Encryption Stream
@@ -421,7 +421,7 @@ namespace YIGenericQBankHandler
                     //Get the Base File Header
                     long ExtractQTotalCnt, ExtractNodeId, ExtractMenuId, ExtractTMarks;
                     //Parse the Base File Header
-                    OnQBaseOnlineHeaderParser(OutFile, out lExamTestDuration, out ExtractQTotalCnt,
+                    OnQBaseOnlineHeaderParser(InFile, out lExamTestDuration, out ExtractQTotalCnt,
                                    out ExtractNodeId, out ExtractMenuId, out ExtractTMarks, 255, 255, false, bEncBypass);
 
 
@@ -436,15 +436,15 @@ namespace YIGenericQBankHandler
                     //Fetch all the Node Information from Base File
                     for (int i = 0; i < ExtractQTotalCnt; i++)
                     {
-                        OnGetQTree(OutFile, bEncBypass);
+                        OnGetQTree(InFile, bEncBypass);
                         // Skips the question body that follows each entry so the next read starts
                         // at the next entry. PtrSize therefore has to be the body's length in
                         // bytes.
-                        OutFile.Seek(m_pClicked.PtrSize, SeekOrigin.Current);
+                        InFile.Seek(m_pClicked.PtrSize, SeekOrigin.Current);
                     }
 
                     //Close the Base File
-                    OutFile.Close();
+                    InFile.Close();
                 }
 
 
@@ -509,12 +509,12 @@ namespace YIGenericQBankHandler
 
         ///////////////////////////////////////////////////////////////////////
         //Procedure Name :  OnSaveQTree
-        //Input Parameter : Infile : Input File Pointer
+        //Input Parameter : OutFile : Output File Pointer
         //                  pNode  : Node pointer for Node Information Access
         //Output Return  : None
         //Purpose of Function : Save all the node file numbers recursively
         ///////////////////////////////////////////////////////////////////////
-        void OnSaveQTree(FileStream Infile, CQTreeNode pNode)
+        void OnSaveQTree(FileStream OutFile, CQTreeNode pNode)
         {
 
             String sTmp;
@@ -525,23 +525,23 @@ namespace YIGenericQBankHandler
 
 
 
-            m_encr.FileWriteString(Infile, sTmp);
+            m_encr.FileWriteString(OutFile, sTmp);
 
             if (pNode.pQTree != null)
             {
-                OnSaveQTree(Infile, pNode.pQTree);
+                OnSaveQTree(OutFile, pNode.pQTree);
             }
         }
 
         ///////////////////////////////////////////////////////////////////////
         //Procedure Name :  OnSaveRandomQ
-        //Input Parameter : InFile : Input File Pointer
+        //Input Parameter : OutFile : Output File Pointer
         //                  pNode  : Node pointer for Node Information Access
         //                  iLevelQNumber : What level Random access required
         //Output Return  : None
         //Purpose of Function : Save randam the node file numbers 
         ///////////////////////////////////////////////////////////////////////
-        void OnSaveRandomQ(FileStream Infile, CQTreeNode pNode, int QNumber)
+        void OnSaveRandomQ(FileStream OutFile, CQTreeNode pNode, int QNumber)
         {
             string sTmp;
             CQTreeNode pPrevNode = pNode;
@@ -560,7 +560,7 @@ namespace YIGenericQBankHandler
                 (int)pPrevNode.PtrSize, pPrevNode.QFlag);
             sTmp += "\n";
 
-            m_encr.FileWriteString(Infile, sTmp);
+            m_encr.FileWriteString(OutFile, sTmp);
         }
 
 
@@ -603,33 +603,33 @@ namespace YIGenericQBankHandler
 
         ///////////////////////////////////////////////////////////////////////
         //Procedure Name :  OnUnicodeFileInit
-        //Input Parameter : InFile  : FILE POINTER
+        //Input Parameter : OutFile  : FILE POINTER
         //Output Return  : None
         //Purpose of Function : To Write the UNICODE File Indication Letters
         ///////////////////////////////////////////////////////////////////////
-        void OnUnicodeFileInit(FileStream InFile)
+        void OnUnicodeFileInit(FileStream OutFile)
         {
             //Write the UNICODE File First Two Indication Bytes
             byte[] byteBuf = new byte[2];
             byteBuf[0] = 0xFF;
             byteBuf[1] = 0xFE;
             // TO Indicate This is UNICODE File
-            InFile.Write(byteBuf, 0, 2);
+            OutFile.Write(byteBuf, 0, 2);
         }
 
 
         ///////////////////////////////////////////////////////////////////////
         //Procedure Name :  OnSetQBaseHeader
-        //Input Parameter : InFile  : FILE POINTER
+        //Input Parameter : OutFile  : FILE POINTER
         //                  NodeId  : NodeId field to be written
         //                  MenuId  : MenuId field to be written
         //Output Return  : None
         //Purpose of Function : To Write the Base File Header
         ///////////////////////////////////////////////////////////////////////
-        void OnSetQBaseHeader(FileStream InFile, int NodeId, int MenuId)
+        void OnSetQBaseHeader(FileStream OutFile, int NodeId, int MenuId)
         {
             //Move to the End of File
-            InFile.Seek(0L, SeekOrigin.End);
+            OutFile.Seek(0L, SeekOrigin.End);
 
             String sTmp;
 
@@ -659,7 +659,7 @@ namespace YIGenericQBankHandler
             sTmp += YIGlobalVars.GlobalVars.sUserName;
             sTmp += "\n";
 
-            m_encr.FileWriteString(InFile, sTmp);
+            m_encr.FileWriteString(OutFile, sTmp);
 
             // copy the base of header file
             sTmp = String.Format("{0:d4} {1:d4} {2:d8} {3:d8} {4:d8} {5:d8} {6:d8} {7:d8}",
@@ -667,7 +667,7 @@ namespace YIGenericQBankHandler
                                  lReserveWord1, lReserveWord2, lReserveWord3, lReserveWord4);
             sTmp += "\n";
 
-            m_encr.FileWriteString(InFile, sTmp);
+            m_encr.FileWriteString(OutFile, sTmp);
         }
 
 

@@ -69,7 +69,7 @@ namespace YIPerfMatrixLib
             sTotalStudentUMarksArray = new List<string>();
 
             string sTempBlank;
-            int i, iOne;
+            int i, iTest;
 
             for (i = 0; i < sChapterNameRefArray.Count; i++)
             {
@@ -77,7 +77,7 @@ namespace YIPerfMatrixLib
 
                 sTempBlank = "";
 
-                for (iOne = 0; iOne < iTotalTests; iOne++)
+                for (iTest = 0; iTest < iTotalTests; iTest++)
                 {
                     sTempBlank += "0 ";
                 }
@@ -101,13 +101,13 @@ namespace YIPerfMatrixLib
             sTotalStudentUMarksArray = new List<string>();
 
             string sTempBlank;
-            int i, iOne;
+            int i, iTest;
 
             for (i = 0; i < sChapterNameArray.Count; i++)
             {
                 sTempBlank = "";
 
-                for (iOne = 0; iOne < iTotalTests; iOne++)
+                for (iTest = 0; iTest < iTotalTests; iTest++)
                 {
                     sTempBlank += "0 ";
                 }
@@ -129,9 +129,9 @@ namespace YIPerfMatrixLib
         {
             int iLen;
 
-            int iOneLen, iTwoLen, iThreeLen, iFourLen, iFiveLen;
+            int iChapterNameLen, iTotalExamQLen, iTotalExamMarksLen, iTotalStudentAMarksLen, iTotalStudentUMarksLen;
 
-            string sOne, sTwo, sThree, sFour, sFive;
+            string sChapterName, sTotalExamQ, sTotalExamMarks, sTotalStudentAMarks, sTotalStudentUMarks;
             string sTempStr;
 
             Encryption oEncryption = new Encryption();
@@ -143,11 +143,11 @@ namespace YIPerfMatrixLib
             sTotalStudentAMarksArray = new List<string>();
             sTotalStudentUMarksArray = new List<string>();
 
-            string sOneTestFileName;
+            string sPerfMatrixFileName;
 
-            sOneTestFileName = string.Format(@"{0:s}\{1:s}\{2:s}.YIPerformanceMatrix.Txt", GlobalVars.sBaseDir, GlobalVars.sTestSDir, GlobalVars.sMockTestFileTitle);
+            sPerfMatrixFileName = string.Format(@"{0:s}\{1:s}\{2:s}.YIPerformanceMatrix.Txt", GlobalVars.sBaseDir, GlobalVars.sTestSDir, GlobalVars.sMockTestFileTitle);
 
-            if (File.Exists(sOneTestFileName) == false)
+            if (File.Exists(sPerfMatrixFileName) == false)
             {
                 return false;
             }
@@ -156,7 +156,7 @@ namespace YIPerfMatrixLib
             int iRowLen;
             string[] sNumbersStr;
 
-            using (FileStream sPerfMatrix = new FileStream(sOneTestFileName, FileMode.Open, FileAccess.Read))
+            using (FileStream PerfMatrixFile = new FileStream(sPerfMatrixFileName, FileMode.Open, FileAccess.Read))
             {
                 // Loading and saving must initialise the encryption in the same way, or the file
                 // cannot be read back.
@@ -166,11 +166,11 @@ namespace YIPerfMatrixLib
                 byte[] byteBuffer = new byte[2048];
 
                 // Skips the two-byte byte order mark written first on save.
-                sPerfMatrix.Read(byteBuffer, 0, 2); // Skip First Two Bytes
+                PerfMatrixFile.Read(byteBuffer, 0, 2); // Skip First Two Bytes
 
                 // The file header is "01 00000000" plus a newline. The read count is twice the
                 // character count, and the same doubling is used for every read below.
-                sRowData = oEncryption.FileReadString(sPerfMatrix, 24);
+                sRowData = oEncryption.FileReadString(PerfMatrixFile, 24);
                 // Only the 11 characters before the newline are parsed.
                 sTempStr = sRowData.Substring(0, 11);
                 sNumbersStr = sTempStr.Split(' ');
@@ -181,11 +181,11 @@ namespace YIPerfMatrixLib
 
                 int iBytesLeft;
 
-                iBytesLeft = (int)sPerfMatrix.Length - (int)sPerfMatrix.Position;
+                iBytesLeft = (int)PerfMatrixFile.Length - (int)PerfMatrixFile.Position;
 
                 while (iBytesLeft > YI_FILE_ROW_HEADER)
                 {
-                    sRowData = oEncryption.FileReadString(sPerfMatrix, 50);
+                    sRowData = oEncryption.FileReadString(PerfMatrixFile, 50);
                     // Only the first 24 characters are parsed: five 4-digit lengths and their
                     // separating spaces. A length above 9999 would widen this field and break the
                     // parse.
@@ -193,41 +193,41 @@ namespace YIPerfMatrixLib
 
                     sNumbersStr = sTempStr.Split(' ');
 
-                    iOneLen = System.Convert.ToInt32(sNumbersStr[0]);
-                    iTwoLen = System.Convert.ToInt32(sNumbersStr[1]);
-                    iThreeLen = System.Convert.ToInt32(sNumbersStr[2]);
-                    iFourLen = System.Convert.ToInt32(sNumbersStr[3]);
-                    iFiveLen = System.Convert.ToInt32(sNumbersStr[4]);
+                    iChapterNameLen = System.Convert.ToInt32(sNumbersStr[0]);
+                    iTotalExamQLen = System.Convert.ToInt32(sNumbersStr[1]);
+                    iTotalExamMarksLen = System.Convert.ToInt32(sNumbersStr[2]);
+                    iTotalStudentAMarksLen = System.Convert.ToInt32(sNumbersStr[3]);
+                    iTotalStudentUMarksLen = System.Convert.ToInt32(sNumbersStr[4]);
 
-                    sRowData = oEncryption.FileReadString(sPerfMatrix, iOneLen * 2);
+                    sRowData = oEncryption.FileReadString(PerfMatrixFile, iChapterNameLen * 2);
                     // Each stored length is one more than the text, to count the space appended on
                     // save. Dropping the last character recovers the text. For example, a length
                     // of 7 gives 6 characters.
-                    sOne = sRowData.Substring(0, iOneLen - 1);
+                    sChapterName = sRowData.Substring(0, iChapterNameLen - 1);
 
-                    sRowData = oEncryption.FileReadString(sPerfMatrix, iTwoLen * 2);
-                    sTwo = sRowData.Substring(0, iTwoLen - 1);
+                    sRowData = oEncryption.FileReadString(PerfMatrixFile, iTotalExamQLen * 2);
+                    sTotalExamQ = sRowData.Substring(0, iTotalExamQLen - 1);
 
-                    sRowData = oEncryption.FileReadString(sPerfMatrix, iThreeLen * 2);
-                    sThree = sRowData.Substring(0, iThreeLen - 1);
+                    sRowData = oEncryption.FileReadString(PerfMatrixFile, iTotalExamMarksLen * 2);
+                    sTotalExamMarks = sRowData.Substring(0, iTotalExamMarksLen - 1);
 
-                    sRowData = oEncryption.FileReadString(sPerfMatrix, iFourLen * 2);
-                    sFour = sRowData.Substring(0, iFourLen - 1);
+                    sRowData = oEncryption.FileReadString(PerfMatrixFile, iTotalStudentAMarksLen * 2);
+                    sTotalStudentAMarks = sRowData.Substring(0, iTotalStudentAMarksLen - 1);
 
-                    sRowData = oEncryption.FileReadString(sPerfMatrix, iFiveLen * 2);
-                    sFive = sRowData.Substring(0, iFiveLen - 1);
+                    sRowData = oEncryption.FileReadString(PerfMatrixFile, iTotalStudentUMarksLen * 2);
+                    sTotalStudentUMarks = sRowData.Substring(0, iTotalStudentUMarksLen - 1);
 
-                    sChapterNameArray.Add(sOne);
+                    sChapterNameArray.Add(sChapterName);
 
-                    sTotalExamQArray.Add(sTwo);
-                    sTotalExamMarksArray.Add(sThree);
-                    sTotalStudentAMarksArray.Add(sFour);
-                    sTotalStudentUMarksArray.Add(sFive);
+                    sTotalExamQArray.Add(sTotalExamQ);
+                    sTotalExamMarksArray.Add(sTotalExamMarks);
+                    sTotalStudentAMarksArray.Add(sTotalStudentAMarks);
+                    sTotalStudentUMarksArray.Add(sTotalStudentUMarks);
 
-                    iBytesLeft = (int)sPerfMatrix.Length - (int)sPerfMatrix.Position;
+                    iBytesLeft = (int)PerfMatrixFile.Length - (int)PerfMatrixFile.Position;
                 }
 
-                sPerfMatrix.Close();
+                PerfMatrixFile.Close();
             }
 
             return true;
@@ -237,16 +237,16 @@ namespace YIPerfMatrixLib
         {
             int i;
 
-            int iOneLen, iTwoLen, iThreeLen, iFourLen, iFiveLen;
+            int iChapterNameLen, iTotalExamQLen, iTotalExamMarksLen, iTotalStudentAMarksLen, iTotalStudentUMarksLen;
             string sTempStr;
 
-            string sOneTestFileName;
+            string sPerfMatrixFileName;
             Encryption oEncryption = new Encryption();
 
-            sOneTestFileName = string.Format(@"{0:s}\{1:s}\{2:s}.YIPerformanceMatrix.Txt", GlobalVars.sBaseDir, GlobalVars.sTestSDir, GlobalVars.sMockTestFileTitle);
+            sPerfMatrixFileName = string.Format(@"{0:s}\{1:s}\{2:s}.YIPerformanceMatrix.Txt", GlobalVars.sBaseDir, GlobalVars.sTestSDir, GlobalVars.sMockTestFileTitle);
 
             // FileMode.Create truncates any existing file, so every save writes all rows again.
-            using (FileStream sPerfMatrix = new FileStream(sOneTestFileName, FileMode.Create, FileAccess.Write))
+            using (FileStream PerfMatrixFile = new FileStream(sPerfMatrixFileName, FileMode.Create, FileAccess.Write))
             {
                 oEncryption.EncryptDataStreamInit(@"ENCRYPTION_KEY_PLACEHOLDER", 5);
                 oEncryption.b_BypassEncr = b_BypassEncr;
@@ -256,11 +256,11 @@ namespace YIPerfMatrixLib
                 byteBuffer[0] = 0xFF; // Byte Order Mark
                 byteBuffer[1] = 0xFE;
 
-                sPerfMatrix.Write(byteBuffer, 0, 2);
+                PerfMatrixFile.Write(byteBuffer, 0, 2);
 
                 sTempStr = string.Format(@"{0:d2} {1:d8}" + "\n", 1, 0);
 
-                oEncryption.FileWriteString(sPerfMatrix, sTempStr);
+                oEncryption.FileWriteString(PerfMatrixFile, sTempStr);
 
                 for (i = 0; i < sChapterNameArray.Count; i++)
                 {
@@ -268,25 +268,25 @@ namespace YIPerfMatrixLib
 
                     // The +1 covers the space appended to each field below. The loader relies on
                     // it to trim the field back.
-                    iOneLen = sChapterNameArray[i].Length + 1;
-                    iTwoLen = sTotalExamQArray[i].Length + 1;
-                    iThreeLen = sTotalExamMarksArray[i].Length + 1;
-                    iFourLen = sTotalStudentAMarksArray[i].Length + 1;
-                    iFiveLen = sTotalStudentUMarksArray[i].Length + 1;
+                    iChapterNameLen = sChapterNameArray[i].Length + 1;
+                    iTotalExamQLen = sTotalExamQArray[i].Length + 1;
+                    iTotalExamMarksLen = sTotalExamMarksArray[i].Length + 1;
+                    iTotalStudentAMarksLen = sTotalStudentAMarksArray[i].Length + 1;
+                    iTotalStudentUMarksLen = sTotalStudentUMarksArray[i].Length + 1;
 
-                    sTempStr = string.Format(sTempStr, iOneLen, iTwoLen, iThreeLen, iFourLen, iFiveLen);
+                    sTempStr = string.Format(sTempStr, iChapterNameLen, iTotalExamQLen, iTotalExamMarksLen, iTotalStudentAMarksLen, iTotalStudentUMarksLen);
 
-                    oEncryption.FileWriteString(sPerfMatrix, sTempStr);
+                    oEncryption.FileWriteString(PerfMatrixFile, sTempStr);
 
-                    oEncryption.FileWriteString(sPerfMatrix, sChapterNameArray[i] + " ");
+                    oEncryption.FileWriteString(PerfMatrixFile, sChapterNameArray[i] + " ");
 
-                    oEncryption.FileWriteString(sPerfMatrix, sTotalExamQArray[i] + " ");
-                    oEncryption.FileWriteString(sPerfMatrix, sTotalExamMarksArray[i] + " ");
-                    oEncryption.FileWriteString(sPerfMatrix, sTotalStudentAMarksArray[i] + " ");
-                    oEncryption.FileWriteString(sPerfMatrix, sTotalStudentUMarksArray[i] + " ");
+                    oEncryption.FileWriteString(PerfMatrixFile, sTotalExamQArray[i] + " ");
+                    oEncryption.FileWriteString(PerfMatrixFile, sTotalExamMarksArray[i] + " ");
+                    oEncryption.FileWriteString(PerfMatrixFile, sTotalStudentAMarksArray[i] + " ");
+                    oEncryption.FileWriteString(PerfMatrixFile, sTotalStudentUMarksArray[i] + " ");
                 }
 
-                sPerfMatrix.Close();
+                PerfMatrixFile.Close();
             }
         }
 
@@ -398,7 +398,7 @@ namespace YIPerfMatrixLib
         }
         private void OnGetCummPerfStat(out int iCummExamQ, out float fCummExamMarks, out float fCummCorrectMarks, out float fCummUnAttemptedMarks)
         {
-            int i, iOne;
+            int i, iTest;
             string sTotalExamQ, sTotalExamMarks, sTotalStudentAMarks, sTotalStudentUMarks;
 
             iCummExamQ = 0;
@@ -413,12 +413,12 @@ namespace YIPerfMatrixLib
                 sTotalStudentAMarks = sTotalStudentAMarksArray[i];
                 sTotalStudentUMarks = sTotalStudentUMarksArray[i];
 
-                for (iOne = 0; iOne < iTotalTests; iOne++)
+                for (iTest = 0; iTest < iTotalTests; iTest++)
                 {
-                    iCummExamQ += System.Convert.ToInt32(GetASubString(sTotalExamQ, ' ', iOne));
-                    fCummExamMarks += (float)System.Convert.ToDouble(GetASubString(sTotalExamMarks, ' ', iOne));
-                    fCummCorrectMarks += (float)System.Convert.ToDouble(GetASubString(sTotalStudentAMarks, ' ', iOne));
-                    fCummUnAttemptedMarks += (float)System.Convert.ToDouble(GetASubString(sTotalStudentUMarks, ' ', iOne));
+                    iCummExamQ += System.Convert.ToInt32(GetASubString(sTotalExamQ, ' ', iTest));
+                    fCummExamMarks += (float)System.Convert.ToDouble(GetASubString(sTotalExamMarks, ' ', iTest));
+                    fCummCorrectMarks += (float)System.Convert.ToDouble(GetASubString(sTotalStudentAMarks, ' ', iTest));
+                    fCummUnAttemptedMarks += (float)System.Convert.ToDouble(GetASubString(sTotalStudentUMarks, ' ', iTest));
                 }
             }
         }
@@ -429,7 +429,7 @@ namespace YIPerfMatrixLib
         /// </summary>
         public void OnGetCummPerfStatForAChapName(out int iCummExamQ, out float fCummExamMarks, out float fCummCorrectMarks, out float fCummUnAttemptedMarks, string sChapterName)
         {
-            int i, iOne;
+            int i, iTest;
             string sTotalExamQ, sTotalExamMarks, sTotalStudentAMarks, sTotalStudentUMarks;
 
             iCummExamQ = 0;
@@ -446,12 +446,12 @@ namespace YIPerfMatrixLib
                     sTotalStudentAMarks = sTotalStudentAMarksArray[i];
                     sTotalStudentUMarks = sTotalStudentUMarksArray[i];
 
-                    for (iOne = 0; iOne < iTotalTests; iOne++)
+                    for (iTest = 0; iTest < iTotalTests; iTest++)
                     {
-                        iCummExamQ = iCummExamQ + System.Convert.ToInt32(GetASubString(sTotalExamQ, ' ', iOne));
-                        fCummExamMarks = fCummExamMarks + (float)System.Convert.ToDouble(GetASubString(sTotalExamMarks, ' ', iOne));
-                        fCummCorrectMarks = fCummCorrectMarks + (float)System.Convert.ToDouble(GetASubString(sTotalStudentAMarks, ' ', iOne));
-                        fCummUnAttemptedMarks = fCummUnAttemptedMarks + (float)System.Convert.ToDouble(GetASubString(sTotalStudentUMarks, ' ', iOne));
+                        iCummExamQ = iCummExamQ + System.Convert.ToInt32(GetASubString(sTotalExamQ, ' ', iTest));
+                        fCummExamMarks = fCummExamMarks + (float)System.Convert.ToDouble(GetASubString(sTotalExamMarks, ' ', iTest));
+                        fCummCorrectMarks = fCummCorrectMarks + (float)System.Convert.ToDouble(GetASubString(sTotalStudentAMarks, ' ', iTest));
+                        fCummUnAttemptedMarks = fCummUnAttemptedMarks + (float)System.Convert.ToDouble(GetASubString(sTotalStudentUMarks, ' ', iTest));
                     }
 
                     return;
