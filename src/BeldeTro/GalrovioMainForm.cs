@@ -15,6 +15,7 @@ using System.Text;
 using SolreDex;
 using System.Net;
 using YICommonLib;
+using JalmeFen;
 using DotNetSkin.SkinControls;
 
 namespace BeldeTro
@@ -106,7 +107,7 @@ namespace BeldeTro
 
 
             //-------------UnPackMock Test File--------------
-            bool bResult = OnUnPackMockTest(GlobalVars.sGlobalMockTestFileName, 0x101, out GlobalVars.iDataBaseVersion, out iCfgFlag, out sPaperListXml, GlobalVars.ChapterNameCollection, sConfigArray, GlobalVars.sMockTestPapersArray);
+            bool bResult = OnUnPackMockTest(GlobalVars.sGlobalMockTestFileName, Configuration.YI_FILE_MOCKTEST_CTRL, out GlobalVars.iDataBaseVersion, out iCfgFlag, out sPaperListXml, GlobalVars.ChapterNameCollection, sConfigArray, GlobalVars.sMockTestPapersArray);
             if (bResult == false)
             {
 
@@ -190,7 +191,7 @@ namespace BeldeTro
             iCfgFlag = 0;
             sSignature = null;
             //************Reading
-            byte[] mOutputBytes = new byte[8192]; ;
+            byte[] mOutputBytes = new byte[8192];
             try
             {
 
@@ -278,7 +279,7 @@ namespace BeldeTro
                 finally
                 {
                     if (pReader != null)
-                        ((IDisposable)pReader).Dispose();
+                        pReader.Dispose();
                 }
             }
 

@@ -224,7 +224,7 @@ namespace BeldeTro
             }
             finally
             {
-                if (OutFile != null) ((IDisposable)OutFile).Dispose();
+                if (OutFile != null) OutFile.Dispose();
             }
         }
 
@@ -400,7 +400,7 @@ namespace BeldeTro
             {
                 int iOpen;
                 bool bLastOne;
-                bLastOne = (lExtractCnt + 1 == iExtractQNumber) ? true : false;
+                bLastOne = lExtractCnt + 1 == iExtractQNumber;
                 OnGetQTree(InFile, out lFileNumber, out lFilePtrOffset, out lPtrSize, out iOpen, bQUpdateFlag && bLastOne);
             }
             OnWriteQHeader(QPaperFile, lPtrSize);
@@ -512,7 +512,7 @@ namespace BeldeTro
             }
             finally
             {
-                if (InFile != null) ((IDisposable)InFile).Dispose();
+                if (InFile != null) InFile.Dispose();
             }
         }
 

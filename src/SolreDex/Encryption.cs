@@ -101,7 +101,6 @@ namespace SolreDex
         {
             byte[] szMsg = new byte[nCount];
             Infile.Read(szMsg, 0, nCount);
-            long offset = Infile.Position; 
             EncryptDataStream(szMsg, nCount);
             char[] sz = Encoding.Unicode.GetChars(szMsg);
             string s = new string(sz);

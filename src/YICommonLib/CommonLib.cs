@@ -8,6 +8,7 @@ using YIGlobalVars;              // For Global Variables
 using SolreDex;
 using ElriVo;
 using YIWMI;
+using JalmeFen;
 
 using System.Windows.Forms;
 using System.Collections.Generic;
@@ -613,8 +614,9 @@ namespace YICommonLib
                 iMacAddressLen = Convert.ToInt32(ArrayHdrValSrt[6]);
                 iUserLen = Convert.ToInt32(ArrayHdrValSrt[7]);
 
-                if (iCompanyNameLen > 1000 || iSoftwareNameLen > 1000 || iSoftwareKeyLen > 1000 ||
-                    iSignatureLen > 1000 || iMacAddressLen > 1000 || iUserLen > 1000)
+                if (iCompanyNameLen > Configuration.YI_MAX_HEADER_STRING_SIZE || iSoftwareNameLen > Configuration.YI_MAX_HEADER_STRING_SIZE ||
+                    iSoftwareKeyLen > Configuration.YI_MAX_HEADER_STRING_SIZE || iSignatureLen > Configuration.YI_MAX_HEADER_STRING_SIZE ||
+                    iMacAddressLen > Configuration.YI_MAX_HEADER_STRING_SIZE || iUserLen > Configuration.YI_MAX_HEADER_STRING_SIZE)
                     return 0;
 
                 if (iCompanyNameLen < 0 || iSoftwareNameLen < 0 || iSoftwareKeyLen < 0 || iSignatureLen < 0)

@@ -53,10 +53,10 @@ namespace YIGenericQBankHandler
             // this head node.
             m_pTopNode = new CQTreeNode();
             m_pClicked = m_pTopNode;
-            lReserveWord1 = (long)0;
-            lReserveWord2 = (long)0;
-            lReserveWord3 = (long)0;
-            lReserveWord4 = (long)0;
+            lReserveWord1 = 0;
+            lReserveWord2 = 0;
+            lReserveWord3 = 0;
+            lReserveWord4 = 0;
             BaseDir = null;
         }
 
@@ -519,7 +519,7 @@ namespace YIGenericQBankHandler
 
             String sTmp;
             sTmp = String.Format("{0:d1} {1:d8} {2:d8} {3:d8} {4:X8}",
-                                            pNode.bOpen ? 1 : 0, (int)pNode.FileNumber, (int)pNode.FilePtrOffset,
+                                            pNode.bOpen ? 1 : 0, pNode.FileNumber, (int)pNode.FilePtrOffset,
                                             (int)pNode.PtrSize, pNode.QFlag);
             sTmp += "\n";
 
@@ -556,7 +556,7 @@ namespace YIGenericQBankHandler
                 }
             }
             sTmp = String.Format("{0:d1} {1:d8} {2:d8} {3:d8} {4:X8}",
-                pPrevNode.bOpen ? 1 : 0, (int)pPrevNode.FileNumber, (int)pPrevNode.FilePtrOffset,
+                pPrevNode.bOpen ? 1 : 0, pPrevNode.FileNumber, (int)pPrevNode.FilePtrOffset,
                 (int)pPrevNode.PtrSize, pPrevNode.QFlag);
             sTmp += "\n";
 
@@ -754,10 +754,10 @@ namespace YIGenericQBankHandler
             ExtractMenuId = 0;
             ExtractQTotalCnt = 0;
             ExtractTMarks = 0;
-            lReserveWord1 = (long)0;
-            lReserveWord2 = (long)0;
-            lReserveWord3 = (long)0;
-            lReserveWord4 = (long)0;
+            lReserveWord1 = 0;
+            lReserveWord2 = 0;
+            lReserveWord3 = 0;
+            lReserveWord4 = 0;
 
             //Read the First Two UNICODE Bytes
             byte[] sText = new byte[ (8 * 1024)];

@@ -9,6 +9,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
 using ElriVo;
+using JalmeFen;
 using SolreDex;
 using YICommonLib;
 
@@ -72,7 +73,7 @@ namespace SampleExamBuilder
             string sCtlFile = Path.Combine(sExamDir, sExamName + ".ctl");
             using (FileStream OutFile = new FileStream(sCtlFile, FileMode.Create, FileAccess.Write))
             {
-                OnWriteInt(OutFile, 0x0101);
+                OnWriteInt(OutFile, Configuration.YI_FILE_MOCKTEST_CTRL);
                 OnWriteInt(OutFile, 1);
                 OnWriteInt(OutFile, 0);
                 Encryption Encrypt = new Encryption();
