@@ -61,10 +61,10 @@ namespace BeldeTro
         private bool OnReadFromFile(bool bEncBypass)
         {
             string sQuizInFileName;
-            String Id1;
-            String Id2;
-            String Id3;
-            String Id4;
+            String sQPaper;
+            String sExamDuration;
+            String sTotalMarks;
+            String sExamMarks;
             int lAvailSize;
             string buf;
             int[] csLenArray;
@@ -81,16 +81,16 @@ namespace BeldeTro
                  int j;
                 for (j = 0; j < YIGlobalVars.GlobalVars.lGlobalTotalQPaper; j++)
                 {
-                    Id1 = String.Format("{0}-{1}", YIGlobalVars.GlobalVars.sGlobalExamName, j + 1);
-                    Id3 = String.Format("{0}", YIGlobalVars.GlobalVars.lGlobalTotalExamMarks);
-                    Id2 = String.Format("{0}", YIGlobalVars.GlobalVars.lGlobalExamTimer);
-                    Id4 = String.Format("{0}", 0);
-                    csQpaperArray.Add(Id1);
-                    csTotalMarksArray.Add(Id3);
-                    csExamDurationArray.Add(Id2);
+                    sQPaper = String.Format("{0}-{1}", YIGlobalVars.GlobalVars.sGlobalExamName, j + 1);
+                    sTotalMarks = String.Format("{0}", YIGlobalVars.GlobalVars.lGlobalTotalExamMarks);
+                    sExamDuration = String.Format("{0}", YIGlobalVars.GlobalVars.lGlobalExamTimer);
+                    sExamMarks = String.Format("{0}", 0);
+                    csQpaperArray.Add(sQPaper);
+                    csTotalMarksArray.Add(sTotalMarks);
+                    csExamDurationArray.Add(sExamDuration);
                     csQStatusArray.Add("AVAILABLE");
                     csQAStatusArray.Add("NOT-AVAILABLE");
-                    csExamMarksArray.Add(Id4);
+                    csExamMarksArray.Add(sExamMarks);
                 }
                 return false;
             }
@@ -99,10 +99,6 @@ namespace BeldeTro
                 SolreDex.Encryption Encrypt;
                 int i;
                 Encrypt = new SolreDex.Encryption();
-
-                long FileLen;
-
-                FileLen = InFile.Length;
 
                 byte[] buffer = new byte[1024];
 
@@ -500,11 +496,11 @@ namespace BeldeTro
                     OutBuf = EncrIn.FileRead(InFile, (int)lResidue);
                     EncrOut.FileWrite(QPaperFile, OutBuf, (int)lResidue);
                 }
-                long QnF2Cnt;
-                QnF2Cnt = QPaperFile.Position;
+                long OutFileNewLen;
+                OutFileNewLen = QPaperFile.Position;
                 // Compares bytes written to the exam file with the expected size and only warns;
                 // the exam file is still used.
-                if ((QnF2Cnt - OutFileLen) != PtrSize)
+                if ((OutFileNewLen - OutFileLen) != PtrSize)
                 {
                     MessageBox.Show("File Copy Size Does not Matched !!!!", "OnWriteOnLineQuestionAndAnswer", MessageBoxButtons.OK);
                 }

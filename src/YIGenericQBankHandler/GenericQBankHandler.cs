@@ -577,13 +577,13 @@ namespace YIGenericQBankHandler
        {
 
            //Directory Handling
-           String NameString1, NameString2;
-           NameString1 = String.Format("{0}\\{1:X4}{2:X4}", BaseDir, NodeId, MenuId);
-           NameString2 = String.Format("{0}\\{1:X4}", NameString1, m_pClicked.FileNumber);
+           String FullName, Filename;
+           FullName = String.Format("{0}\\{1:X4}{2:X4}", BaseDir, NodeId, MenuId);
+           Filename = String.Format("{0}\\{1:X4}", FullName, m_pClicked.FileNumber);
 
 
            // Open the Node File for Reading and Writing
-           using (FileStream OutFile = new FileStream(NameString2, FileMode.Append, FileAccess.Write))
+           using (FileStream OutFile = new FileStream(Filename, FileMode.Append, FileAccess.Write))
            {
 
                //Calculate File Pointer offset and write file
